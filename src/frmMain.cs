@@ -507,8 +507,9 @@ namespace Installer
                 if (string.IsNullOrEmpty(cabName)) cabName = defaultCabName;
 
                 error = !Licences.HTTP.DownloadCAB(path, cabName);
-                if (error && cabName != defaultCabName)
+                if (!error && cabName != defaultCabName)
                 {
+                    File.Delete(path + defaultCabName);
                     File.Move(path + cabName, path + defaultCabName);
                 }
             }
