@@ -9,7 +9,6 @@ namespace Installer {
     /// Página de la licencia de software
     /// </summary>   
     public class WizardPage3 : Wizard.WizardPage {
-        private System.ComponentModel.IContainer components;
         public ZBTextBox txtCode1;
         public ZBTextBox txtCode2;
         public ZBTextBox txtCode3;
@@ -17,39 +16,10 @@ namespace Installer {
         public System.Windows.Forms.GroupBox groupError;
         public System.Windows.Forms.Label lblError;
 
-        public WizardPage3( Wizard.WizardBase parent )
-            : base(parent)
-        {
-            Initialize();
-        }
         public WizardPage3(Wizard.WizardBase parent, Wizard.WizardPageType pageType)
             : base(parent, pageType)
         {
-            Initialize();
-        }
-
-        public void Initialize()
-        {
             InitializeComponent();
-        }
-
-        //
-        // Métodos de ciclo de vida
-        //
-
-        /// <summary>
-        /// Limpiar los recursos que se estén utilizando.
-        /// </summary>
-        protected override void Dispose( bool disposing )
-        {
-            if( disposing )
-            {
-                if (components != null) 
-                {
-                    components.Dispose();
-                }
-            }
-            base.Dispose( disposing );
         }
 
         #region Código generado por el Diseñador de Windows Forms

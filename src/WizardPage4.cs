@@ -8,23 +8,12 @@ namespace Installer {
     /// Página de la instalación
     /// </summary>   
     public class WizardPage4 : Wizard.WizardPage {
-        private System.ComponentModel.IContainer components;
         public System.ComponentModel.BackgroundWorker bw;
         public ZBCommonControls.ProgressBar progress;
         private System.Windows.Forms.Label lblProgress;
 
         public WizardPage4( Wizard.WizardBase parent )
             : base(parent)
-        {
-            Initialize();
-        }
-        public WizardPage4(Wizard.WizardBase parent, Wizard.WizardPageType pageType)
-            : base(parent, pageType)
-        {
-            Initialize();
-        }
-
-        public void Initialize()
         {
             InitializeComponent();
         }
@@ -40,25 +29,6 @@ namespace Installer {
                 return;
             }
             lblProgress.Text = text;
-        }
-
-        //
-        // Métodos de ciclo de vida
-        //
-
-        /// <summary>
-        /// Limpiar los recursos que se estén utilizando.
-        /// </summary>
-        protected override void Dispose( bool disposing )
-        {
-            if( disposing )
-            {
-                if (components != null) 
-                {
-                    components.Dispose();
-                }
-            }
-            base.Dispose( disposing );
         }
 
         #region Código generado por el Diseñador de Windows Forms

@@ -7,41 +7,10 @@ namespace Installer {
     /// Página de errores durante la instalación
     /// </summary>   
     public class WizardPage98 : Wizard.WizardPage {
-        private System.ComponentModel.IContainer components;
-
-        public WizardPage98( Wizard.WizardBase parent )
-            : base(parent)
-        {
-            Initialize();
-        }
         public WizardPage98(Wizard.WizardBase parent, Wizard.WizardPageType pageType)
             : base(parent, pageType)
         {
-            Initialize();
-        }
-
-        public void Initialize()
-        {
             InitializeComponent();
-        }
-
-        //
-        // Métodos de ciclo de vida
-        //
-
-        /// <summary>
-        /// Limpiar los recursos que se estén utilizando.
-        /// </summary>
-        protected override void Dispose( bool disposing )
-        {
-            if( disposing )
-            {
-                if (components != null) 
-                {
-                    components.Dispose();
-                }
-            }
-            base.Dispose( disposing );
         }
 
         #region Código generado por el Diseñador de Windows Forms

@@ -7,44 +7,14 @@ namespace Installer {
     /// Página de instalación finalizada
     /// </summary>   
     public class WizardPage99 : Wizard.WizardPage {
-        private System.ComponentModel.IContainer components;
         public System.Windows.Forms.CheckBox chkPrograms;
         public System.Windows.Forms.CheckBox chkDesktop;
         public System.Windows.Forms.CheckBox chkQuickLaunch;
 
-        public WizardPage99( Wizard.WizardBase parent )
-            : base(parent)
-        {
-            Initialize();
-        }
         public WizardPage99(Wizard.WizardBase parent, Wizard.WizardPageType pageType)
             : base(parent, pageType)
         {
-            Initialize();
-        }
-
-        public void Initialize()
-        {
             InitializeComponent();
-        }
-
-        //
-        // Métodos de ciclo de vida
-        //
-
-        /// <summary>
-        /// Limpiar los recursos que se estén utilizando.
-        /// </summary>
-        protected override void Dispose( bool disposing )
-        {
-            if( disposing )
-            {
-                if (components != null) 
-                {
-                    components.Dispose();
-                }
-            }
-            base.Dispose( disposing );
         }
 
         #region Código generado por el Diseñador de Windows Forms
