@@ -46,7 +46,7 @@ namespace Wizard {
         //
         public void Start()
         {
-            Show(pages.Find(page => page.PageType == WizardPageType.Begin), true);
+            ShowPage(pages.Find(page => page.PageType == WizardPageType.Begin), true);
         }
 
         //
@@ -54,14 +54,14 @@ namespace Wizard {
         //
         public void MovePage(WizardPage page)
         {
-            Show(page, true);
+            ShowPage(page, true);
         }
 
-        private void Show(WizardPage page, bool forward)
+        private void ShowPage(WizardPage page, bool forward)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<WizardPage, bool>(Show), page, forward);
+                Invoke(new Action<WizardPage, bool>(ShowPage), page, forward);
                 return;
             }
 
@@ -81,7 +81,7 @@ namespace Wizard {
 
         private void btnBack_Click(object sender, EventArgs e)
         {
-            Show(history.Pop(), false);
+            ShowPage(history.Pop(), false);
         }
 
         private void btnNext_Click(object sender, EventArgs e)
