@@ -11,12 +11,11 @@ namespace Installer.SetupUtils {
     /// </summary>
     public static class Files {
 
-        public static bool CreateDirectory(string path, bool clean)
+        private static bool Try(Action action)
         {
             try
             {
-                if (clean && Directory.Exists(path)) Directory.Delete(path, true);
-                Directory.CreateDirectory(path);
+                action();
                 return true;
             }
             catch (Exception ex)
@@ -24,6 +23,14 @@ namespace Installer.SetupUtils {
                 Log.Add(ex);
                 return false;
             }
+        }
+
+        public static bool CreateDirectory(string path, bool clean)
+        {
+            return Try(() => {
+                if (clean && Directory.Exists(path)) Directory.Delete(path, true);
+                Directory.CreateDirectory(path);
+            });
         }
 
         //
@@ -31,17 +38,10 @@ namespace Installer.SetupUtils {
         //
         public static bool Delete(string path)
         {
-            try
-            {
+            return Try(() => {
                 if (Directory.Exists(path)) Directory.Delete(path, true);
                 else if (File.Exists(path)) File.Delete(path);
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Log.Add(ex);
-                return false;
-            }
+            });
         }
 
         //
@@ -49,8 +49,7 @@ namespace Installer.SetupUtils {
         //
         public static bool Copy(string from, string to, Action<int, int, string> progress)
         {
-            try
-            {
+            return Try(() => {
                 string[] files = Directory.GetFiles(from, "*", SearchOption.AllDirectories);
 
                 for (int i = 0; i < files.Length; i++)
@@ -60,13 +59,7 @@ namespace Installer.SetupUtils {
                     File.Copy(files[i], dest, true);
                     progress(i + 1, files.Length, dest);
                 }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Log.Add(ex);
-                return false;
-            }
+            });
         }
 
         //
@@ -74,20 +67,13 @@ namespace Installer.SetupUtils {
         //
         public static bool CopyResourceFile(string resource, string dest)
         {
-            try
-            {
+            return Try(() => {
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource))
                 using (Stream file = File.Create(dest))
                 {
                     stream.CopyTo(file);
                 }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Log.Add(ex);
-                return false;
-            }
+            });
         }
 
         public static bool ExtractCAB(string cab, string dest)
@@ -102,8 +88,7 @@ namespace Installer.SetupUtils {
 
         private static bool Run(string program, string arguments)
         {
-            try
-            {
+            return Try(() => {
                 var info = new ProcessStartInfo(program, arguments);
                 info.UseShellExecute = false;
                 info.CreateNoWindow = true;
@@ -114,13 +99,7 @@ namespace Installer.SetupUtils {
                     if (process.ExitCode != 0)
                         throw new Exception(program + " " + arguments + ": " + process.ExitCode);
                 }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Log.Add(ex);
-                return false;
-            }
+            });
         }
 
         //
@@ -133,21 +112,14 @@ namespace Installer.SetupUtils {
 
         public static bool CreateShortcut(string folder, string name, string target, string arguments)
         {
-            try
-            {
+            return Try(() => {
                 Directory.CreateDirectory(folder);
 
                 var shortcut = (IWshShortcut)new WshShell().CreateShortcut(folder + @"\" + name + ".lnk");
                 shortcut.TargetPath = target;
                 if (arguments != null) shortcut.Arguments = arguments;
                 shortcut.Save();
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Log.Add(ex);
-                return false;
-            }
+            });
         }
     }
 }
