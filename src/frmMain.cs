@@ -321,7 +321,7 @@ namespace Installer
             if (!result)
             {
                 page4.progress.Percentage = 40;
-                page4.ProgressText(Texts.progress_download_updates);
+                page4.ProgressText(Texts.progress_extract);
 
                 result = !SetupUtils.Files.ExtractCAB(temp_path + "101.cab", cab_path);
             }
@@ -379,8 +379,10 @@ namespace Installer
                         SetupUtils.Files.Delete(dest);
                         file.MoveTo(dest);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        SetupUtils.Log.Add(ex);
+                        result = true;
                     }
                 }
 
@@ -424,13 +426,13 @@ namespace Installer
             if (!result)
             {
                 if (File.Exists(proc_path + "data.ini"))
-                    File.Copy(proc_path + "data.ini", install_path + "data.ini");
+                    File.Copy(proc_path + "data.ini", install_path + "data.ini", true);
             }
 
             if (!result)
             {
                 if (File.Exists(proc_path + "fondo.jpg"))
-                    File.Copy(proc_path + "fondo.jpg", install_path + "fondo.jpg");
+                    File.Copy(proc_path + "fondo.jpg", install_path + "fondo.jpg", true);
             }
             
             // Escribir el idioma por defecto en el DefaultSettings.

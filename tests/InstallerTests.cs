@@ -148,12 +148,19 @@ namespace Installer.Tests {
             if (Directory.Exists(system)) Directory.Delete(system, true);
             Directory.CreateDirectory(Path.Combine(system, "drivers"));
             File.Delete(WizardRun.RegsvrLog);
+            // A reinstallation: the folder already holds the data file that the installer brings beside it
+            string data = Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "data.ini");
+            File.WriteAllText(data, "new");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "data.ini"), "old");
 
             using (var wizard = new WizardRun(folder))
             {
                 Assert.IsType<WizardPage99>(wizard.Install(language: "Español"));
                 Assert.Equal(100, wizard.Do(() => wizard.Get<ProgressBar>("progress").Value));
             }
+            File.Delete(data);
+            Assert.Equal("new", File.ReadAllText(Path.Combine(folder, "data.ini")));
 
             Assert.True(File.Exists(Path.Combine(folder, "Enterprise.exe")));
             Assert.True(File.Exists(Path.Combine(folder, "Tools", "Config.exe")));
