@@ -43,7 +43,7 @@ namespace Installer {
         //
         // Evento de cambio de idioma
         //
-        private void cmbApplication_SelectedIndexChanged(object sender, EventArgs e) 
+        private void cmbLanguage_SelectedIndexChanged(object sender, EventArgs e) 
         {
             Wizard.Languages.Current = cmbLanguage.SelectedKey;
         }
@@ -125,7 +125,7 @@ namespace Installer {
             this.cmbLanguage.StyleError = ((ZBCommonControls.StyleDropDownProperty)(resources.GetObject("cmbLanguage.StyleError")));
             this.cmbLanguage.StyleFocused = ((ZBCommonControls.StyleDropDownProperty)(resources.GetObject("cmbLanguage.StyleFocused")));
             this.cmbLanguage.StyleNormal = ((ZBCommonControls.StyleDropDownProperty)(resources.GetObject("cmbLanguage.StyleNormal")));
-            this.cmbLanguage.SelectedIndexChanged += new System.EventHandler(this.cmbApplication_SelectedIndexChanged);
+            this.cmbLanguage.SelectedIndexChanged += new System.EventHandler(this.cmbLanguage_SelectedIndexChanged);
             // 
             // WizardPage0
             // 
