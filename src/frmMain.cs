@@ -490,20 +490,20 @@ namespace Installer
             page.TextDescription = string.Format(resources.GetString("$this.TextDescription"), application.Name);
         }
 
-        private string ResourceString(string value)
+        private string ResourceString(string name)
         {
             ResourceManager res = new ResourceManager("Installer.Configuration." + application.CabName + ".Info", Assembly.GetEntryAssembly());
-            return res.GetString(value);
+            return res.GetString(name);
         }
-        private bool UpdateCAB(string result, int id, string path, string cabName = null)
+        private bool UpdateCAB(string cabs, int id, string path, string cabName = null)
         {
             bool error = false;
 
             // Comprobar si hay alguna actualización de los cab utilizados
 
-            long value = Convert.ToInt64(result.Substring(((id - 1) * 14), 14));
+            long version = Convert.ToInt64(cabs.Substring((id - 1) * 14, 14));
 
-            if (value > Convert.ToInt64(ResourceString("VersionCab" + id)))
+            if (version > Convert.ToInt64(ResourceString("VersionCab" + id)))
             {
                 string defaultCabName = "10" + id + ".cab";
                 if (string.IsNullOrEmpty(cabName)) cabName = defaultCabName;
