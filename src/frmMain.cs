@@ -316,7 +316,7 @@ namespace Installer
 
             List<string> list_dll = new List<string>();
 
-            page4.ProgressText(string.Format(Texts.progress_extract));
+            page4.ProgressText(Texts.progress_extract);
 
             if (!result)
             {
@@ -339,10 +339,9 @@ namespace Installer
                 DirectoryInfo dir = new DirectoryInfo(cab_path);
                 FileInfo[] archivos = dir.GetFiles("*", SearchOption.AllDirectories);
 
-                string dest;
                 foreach (FileInfo file in archivos)
                 {
-                    dest = "";
+                    string dest;
 
                     switch (file.Extension)
                     {
@@ -410,7 +409,7 @@ namespace Installer
             if (!result)
             {
                 page4.progress.Percentage = 60;
-                page4.ProgressText(string.Format(Texts.progress_extract));
+                page4.ProgressText(Texts.progress_extract);
                 result = !SetupUtils.Files.ExtractCAB(temp_path + "103.cab", cab_path);
             }
 
