@@ -33,18 +33,18 @@ namespace Installer {
         //
         //	Cuando se presiona el botón de elegir, permite seleccionar la carpeta de instalación
         //
-        private void btnChoose_Click(object sender, System.EventArgs e)
+        private void btnChoose_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 
             if (System.IO.Directory.Exists(txtPath.Text))
             {
                 folderBrowserDialog.SelectedPath = txtPath.Text;
             }
 
-            System.Windows.Forms.DialogResult dr = folderBrowserDialog.ShowDialog();
+            DialogResult dr = folderBrowserDialog.ShowDialog();
 
-            if(!String.IsNullOrWhiteSpace(folderBrowserDialog.SelectedPath) && dr == System.Windows.Forms.DialogResult.OK) {
+            if(!String.IsNullOrWhiteSpace(folderBrowserDialog.SelectedPath) && dr == DialogResult.OK) {
                 this.txtPath.Text = folderBrowserDialog.SelectedPath;
             }
         }

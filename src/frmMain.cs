@@ -200,7 +200,7 @@ namespace Installer
 
             if (page99.chkPrograms.Checked)
             {
-                string path = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonStartMenu) + @"\" + application.Name;
+                string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu) + @"\" + application.Name;
 
                 SetupUtils.Files.CreateDirectory(path, false);
 
@@ -223,13 +223,13 @@ namespace Installer
 
             if (page99.chkDesktop.Checked)
             {
-                SetupUtils.Files.CreateShortcut(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop), application.Name, application.FullPath + @"\" + application.Executable, null);
+                SetupUtils.Files.CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), application.Name, application.FullPath + @"\" + application.Executable, null);
             }
 
             if (page99.chkQuickLaunch.Checked)
             {
-                SetupUtils.Files.CreateShortcut(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\Microsoft\Internet Explorer\Quick Launch", application.Name, application.FullPath + @"\" + application.Executable, null);
-                SetupUtils.Files.CreateShortcut(Environment.GetFolderPath(System.Environment.SpecialFolder.Favorites) + @"\Links", application.Name, application.FullPath + @"\" + application.Executable, null);
+                SetupUtils.Files.CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Microsoft\Internet Explorer\Quick Launch", application.Name, application.FullPath + @"\" + application.Executable, null);
+                SetupUtils.Files.CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.Favorites) + @"\Links", application.Name, application.FullPath + @"\" + application.Executable, null);
             }
         }
 
