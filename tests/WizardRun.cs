@@ -27,6 +27,7 @@ namespace Installer.Tests {
         {
             Environment.SetEnvironmentVariable("SystemRoot", Path.Combine(Scratch, "Windows"));
             Environment.SetEnvironmentVariable("REGSVR32_LOG", RegsvrLog);
+            Directory.CreateDirectory(Path.Combine(System32, "drivers"));   // as in every Windows
         }
 
         private static string Up(string folder)
