@@ -321,7 +321,6 @@ namespace Installer
             if (!result)
             {
                 page4.progress.Percentage = 40;
-                page4.ProgressText(Texts.progress_extract);
 
                 result = !SetupUtils.Files.ExtractCAB(temp_path + "101.cab", cab_path);
             }
